@@ -162,6 +162,17 @@ namespace Mapic {
 	}
 
 	/// <summary>
+	/// 軸ラベルを表示する辺を表します
+	/// </summary>
+	[Flags]
+	public enum MapAxisDisp {
+		MAD_TOP = 1,
+		MAD_RIGHT = 2,
+		MAD_BOTTOM = 4,
+		MAD_LEFT = 8
+	}
+
+	/// <summary>
 	/// ダイアログの作成対象を特定します
 	/// </summary>
 	public enum D_Mode {

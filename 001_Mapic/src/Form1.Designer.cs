@@ -845,18 +845,21 @@ namespace Mapic {
             this.tsmRandMap.Name = "tsmRandMap";
             this.tsmRandMap.Size = new System.Drawing.Size(200, 22);
             this.tsmRandMap.Text = "ランダム生成(&M)";
+            this.tsmRandMap.Click += new System.EventHandler(this.tsmRandMap_Click);
             // 
             // tsmController
             // 
             this.tsmController.Name = "tsmController";
             this.tsmController.Size = new System.Drawing.Size(200, 22);
             this.tsmController.Text = "方向入力編集(test)(&D)";
+            this.tsmController.Click += new System.EventHandler(this.tsmController_Click);
             // 
             // 全消去RToolStripMenuItem
             // 
             this.全消去RToolStripMenuItem.Name = "全消去RToolStripMenuItem";
             this.全消去RToolStripMenuItem.Size = new System.Drawing.Size(200, 22);
             this.全消去RToolStripMenuItem.Text = "全消去(&R)";
+            this.全消去RToolStripMenuItem.Click += new System.EventHandler(this.全消去RToolStripMenuItem_Click);
             // 
             // toolStripSeparator4
             // 

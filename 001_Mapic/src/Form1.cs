@@ -1690,6 +1690,7 @@ namespace Mapic {
                     fc.Origin = setting.Origin;
                     fc.AreaIcon = areaIcon;
                     fc.TrapIcon = trapIcon;
+                    fc.MapFontType = setting.MapFontType;
                     // The dialog is placed at the right of this form with its bottom aligned to
                     // the form's bottom, and it is pulled back inside the screen working area.
                     fc.Top = Math.Min(this.Bottom - fc.Height, Screen.GetWorkingArea(this).Bottom - fc.Height);
@@ -1707,7 +1708,7 @@ namespace Mapic {
                 using (SaveFileDialog dialog = new SaveFileDialog()) {
                     dialog.Filter = "htmlファイル (*.html)|*.html|すべてのファイル (*.*)|*.*";
                     // The save dialog opens in the folder that holds the HTML template.
-                    dialog.InitialDirectory = setting.HtmlBaseFile.Substring(0, setting.HtmlBaseFile.LastIndexOf("\\"));
+                    dialog.InitialDirectory = Path.GetDirectoryName(setting.HtmlBaseFile);
                     dialog.Title = "保存するファイル名を入力してください";
                     if (dialog.ShowDialog() == DialogResult.OK) {
                         // The memo text is saved into its Memo object first, so the exported page

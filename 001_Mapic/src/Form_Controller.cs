@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using MapSystem;
 
 namespace Mapic
 {
@@ -330,6 +329,7 @@ namespace Mapic
 			this.areaButton.TabIndex = 11;
 			this.areaButton.Text = "エリア(&4)";
 			this.areaButton.UseVisualStyleBackColor = true;
+			this.areaButton.Click += new System.EventHandler(this.areaButton_Click);
 			// 
 			// btnArea
 			// 
@@ -361,6 +361,7 @@ namespace Mapic
 			this.trapButton.TabIndex = 12;
 			this.trapButton.Text = "アイコン(&5)";
 			this.trapButton.UseVisualStyleBackColor = true;
+			this.trapButton.Click += new System.EventHandler(this.trapButton_Click);
 			// 
 			// textButton
 			// 
@@ -370,6 +371,7 @@ namespace Mapic
 			this.textButton.TabIndex = 13;
 			this.textButton.Text = "文字(&6)";
 			this.textButton.UseVisualStyleBackColor = true;
+			this.textButton.Click += new System.EventHandler(this.textButton_Click);
 			// 
 			// label3
 			// 
@@ -1659,6 +1661,30 @@ namespace Mapic
 		private void oneWayDoorButton_Click(object sender, EventArgs e)
 		{
 			setOneWayDoor();
+		}
+
+		/// <summary>
+		/// エリア配置ボタンが押された時
+		/// </summary>
+		private void areaButton_Click(object sender, EventArgs e)
+		{
+			setArea();
+		}
+
+		/// <summary>
+		/// アイコン配置ボタンが押された時
+		/// </summary>
+		private void trapButton_Click(object sender, EventArgs e)
+		{
+			setTrap();
+		}
+
+		/// <summary>
+		/// 文字配置ボタンが押された時
+		/// </summary>
+		private void textButton_Click(object sender, EventArgs e)
+		{
+			setText();
 		}
 
 		/// <summary>

@@ -574,10 +574,10 @@ namespace Mapic
 			// width or height below 4 or above the default Maximum of 100 stops the load here.
 			nmrMapX.Value = SettingData.MapWidth;
 			nmrMapY.Value = SettingData.MapHeight;
-			chkAxisTop.Checked = ((SettingData.AxisDisp & (int)AxisVIew.Top) == (int)AxisVIew.Top);
-			chkAxisRight.Checked = ((SettingData.AxisDisp & (int)AxisVIew.Right) == (int)AxisVIew.Right);
-			chkAxisBottom.Checked = ((SettingData.AxisDisp & (int)AxisVIew.Bottom) == (int)AxisVIew.Bottom);
-			chkAxisLeft.Checked = ((SettingData.AxisDisp & (int)AxisVIew.Left) == (int)AxisVIew.Left);
+			chkAxisTop.Checked = ((SettingData.AxisDisp & (int)MapAxisDisp.MAD_TOP) == (int)MapAxisDisp.MAD_TOP);
+			chkAxisRight.Checked = ((SettingData.AxisDisp & (int)MapAxisDisp.MAD_RIGHT) == (int)MapAxisDisp.MAD_RIGHT);
+			chkAxisBottom.Checked = ((SettingData.AxisDisp & (int)MapAxisDisp.MAD_BOTTOM) == (int)MapAxisDisp.MAD_BOTTOM);
+			chkAxisLeft.Checked = ((SettingData.AxisDisp & (int)MapAxisDisp.MAD_LEFT) == (int)MapAxisDisp.MAD_LEFT);
 			chkDrawAxis.Checked = SettingData.AxisFlag;
 			// Setting Checked fires CheckedChanged only when the value changes, so the group is
 			// enabled explicitly to cover the case where it stays false.
@@ -715,13 +715,13 @@ namespace Mapic
 			SettingData.MapWidth = (int)(nmrMapX.Value);
 			SettingData.MapHeight = (int)(nmrMapY.Value);
 			int v = 0;
-			// Each side is one flag of AxisVIew, so summing equals OR as long as the flags are
+			// Each side is one flag of MapAxisDisp, so summing equals OR as long as the flags are
 			// distinct bits; e.g. Left and Bottom checked store Left + Bottom, and Load reads them
 			// back with the same masks.
-			if( chkAxisTop.Checked ){		v += (int)AxisVIew.Top;		}	
-			if( chkAxisRight.Checked ){		v += (int)AxisVIew.Right;	}	
-			if( chkAxisBottom.Checked ){	v += (int)AxisVIew.Bottom;	}	
-			if( chkAxisLeft.Checked ){		v += (int)AxisVIew.Left;	}	
+			if( chkAxisTop.Checked ){		v += (int)MapAxisDisp.MAD_TOP;		}	
+			if( chkAxisRight.Checked ){		v += (int)MapAxisDisp.MAD_RIGHT;	}	
+			if( chkAxisBottom.Checked ){	v += (int)MapAxisDisp.MAD_BOTTOM;	}	
+			if( chkAxisLeft.Checked ){		v += (int)MapAxisDisp.MAD_LEFT;	}	
 			// The side flags are saved even when chkDrawAxis is off, so turning labels back on
 			// later restores the earlier side choice.
 			SettingData.AxisDisp = v;

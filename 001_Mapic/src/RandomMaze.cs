@@ -68,9 +68,8 @@ namespace Mapic {
 				vertex[d_width, uy] = 2;
 			}
 
-			// The bound is redrawn on each check, and it needs at least 40 cells, or the divisor
-			// is zero.
-			for (int i = 0; i < rand.Next() % (d_width * d_height / 40) + 1; i++) {
+			// The bound is redrawn on each check; a map of fewer than 40 cells divides by 1.
+			for (int i = 0; i < rand.Next() % Math.Max(1, d_width * d_height / 40) + 1; i++) {
 				int cx = rand.Next() % (d_width - 1) + 1;
 				int cy = rand.Next() % (d_height - 1) + 1;
 				int direction = rand.Next() % 4;
