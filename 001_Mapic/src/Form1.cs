@@ -314,7 +314,8 @@ namespace Mapic {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void 終了EToolStripMenuItem_Click(object sender, EventArgs e) {
-            Application.Exit();
+            // Mono の Application.Exit は FormClosed を起こさず設定が保存されないため、フォームを閉じて終了する
+            this.Close();
         }
 
         /// <summary>
@@ -510,7 +511,7 @@ namespace Mapic {
                             savefile = filename;
                             // The map title is the file name without its folder or extension. For
                             // example, "C:\maps\cave.map" gives "cave".
-                            string title = filename.Substring(filename.LastIndexOf('\\') + 1);
+                            string title = Path.GetFileName(filename);
                             mfd.MapTitle = title.Substring(0, title.LastIndexOf('.'));
                             this.Text = Form1.TITLE + " : " + mfd.MapTitle;
                             MapSelect.SelectedIndex = appendMapList(mfd);
@@ -633,7 +634,7 @@ namespace Mapic {
                     // A map saved without a title takes its title from the file name. For example,
                     // "maps\hall.map" gives "hall".
                     if (mapList[choiceMap].MapTitle.Equals("")) {
-                        string title = savefile.Substring(savefile.LastIndexOf('\\') + 1);
+                        string title = Path.GetFileName(savefile);
                         mapList[choiceMap].MapTitle = title.Substring(0, title.LastIndexOf("."));
                     }
                     this.Text = Form1.TITLE + " : " + mapList[choiceMap].MapTitle;

@@ -48,17 +48,17 @@ namespace Mapic {
 					image.Save(tar1, ImageFormat.Png);
 					flag_imgout = true;
 					// Only the file name goes in, so the page expects the image beside it.
-					m_htmltext = m_htmltext.Replace(MAP_IMAGE, tar1.Substring(tar1.LastIndexOf('\\') + 1));
+					m_htmltext = m_htmltext.Replace(MAP_IMAGE, Path.GetFileName(tar1));
 				}
 				if (m_htmltext.Contains(MAP_IMAGE_BMP)) {
 					//imageをファイル出力する
 					image.Save(tar3, ImageFormat.Bmp);
-					m_htmltext = m_htmltext.Replace(MAP_IMAGE_BMP, tar3.Substring(tar3.LastIndexOf('\\') + 1));
+					m_htmltext = m_htmltext.Replace(MAP_IMAGE_BMP, Path.GetFileName(tar3));
 				}
 				if (m_htmltext.Contains(MAP_IMAGE_JPG)) {
 					//imageをファイル出力する
 					image.Save(tar2, ImageFormat.Jpeg);
-					m_htmltext = m_htmltext.Replace(MAP_IMAGE_JPG, tar2.Substring(tar2.LastIndexOf('\\') + 1));
+					m_htmltext = m_htmltext.Replace(MAP_IMAGE_JPG, Path.GetFileName(tar2));
 				}
 				if (m_htmltext.Contains(MAP_IMAGE_PNG)) {
 					//imageをファイル出力する
@@ -66,7 +66,7 @@ namespace Mapic {
 						image.Save(tar1, ImageFormat.Png);
 						flag_imgout = true;
 					}
-					m_htmltext = m_htmltext.Replace(MAP_IMAGE_PNG, tar1.Substring(tar1.LastIndexOf('\\') + 1));
+					m_htmltext = m_htmltext.Replace(MAP_IMAGE_PNG, Path.GetFileName(tar1));
 				}
 				if (m_htmltext.Contains(MAP_MEMO)) {
 					m_htmltext = m_htmltext.Replace(MAP_MEMO, m_memo);

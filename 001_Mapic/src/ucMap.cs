@@ -226,6 +226,18 @@ namespace Mapic
             return new Point(x, Origin == 1 ? y : MapHeight - 1 - y);
         }
 
+        /// <summary>
+        /// Mono の Refresh は孫コントロールを再描画しないので、親の再描画に合わせて描き直す
+        /// （Form_Controller は Owner.Refresh() で矢印を描かせる）
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Parent != null) {
+                Parent.Invalidated += (sender, args) => Draw();
+            }
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             paintMap(e.Graphics, true);
@@ -326,8 +338,9 @@ namespace Mapic
                 if (inside && nd) {
                     DrawManage.DrawDoor(g, pen, (byte)(16 << d2), nx, ny, cs, cs, MapDoorType);
                 } else {
-                    int x1 = (d == 1 ? x + 1 : x) * cs, y1 = (d == 2 ? y + 1 : y) * cs;
-                    int x2 = (d == 3 ? x : x + 1) * cs, y2 = (d == 0 ? y : y + 1) * cs;
+                    // 太さ2の線が左端・上端で欠けないよう、座標0は1にずらす
+                    int x1 = Math.Max(1, (d == 1 ? x + 1 : x) * cs), y1 = Math.Max(1, (d == 2 ? y + 1 : y) * cs);
+                    int x2 = Math.Max(1, (d == 3 ? x : x + 1) * cs), y2 = Math.Max(1, (d == 0 ? y : y + 1) * cs);
                     g.DrawLine(pen, x1, y1, x2, y2);
                 }
                 if (inside && !nw) {

@@ -85,7 +85,7 @@ namespace Mapic.Tests
             }
             string html = File.ReadAllText(page);
             Assert.Contains("<title>B1F</title>", html);
-            Assert.Contains("floor.png\"", html);
+            Assert.Contains("src=\"floor.png\"", html);
             Assert.Contains("start<br />\r\ngoal", html);
             Assert.DoesNotContain("[Map", html);
             Assert.True(File.Exists(Path.Combine(dir, "floor.png")));
