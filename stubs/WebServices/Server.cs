@@ -191,10 +191,9 @@ namespace WebServices
 
         private void answer(Exchange ctx)
         {
-            Exchange req = ctx;
-            string host = req.Host;
-            string path = req.Path;
-            byte[] body = req.Body;
+            string host = ctx.Host;
+            string path = ctx.Path;
+            byte[] body = ctx.Body;
             string user;
             switch (host + path)
             {
@@ -216,15 +215,15 @@ namespace WebServices
                     }
                     return;
                 case "api.twitter.com/1/search.atom":
-                    string q = req.Query["q"] ?? "";
+                    string q = ctx.Query["q"] ?? "";
                     int rpp;
-                    replyStatuses(ctx, statuses.FindAll(s => s.Text.Contains(q)), int.TryParse(req.Query["rpp"], out rpp) ? rpp : 15);
+                    replyStatuses(ctx, statuses.FindAll(s => s.Text.Contains(q)), int.TryParse(ctx.Query["rpp"], out rpp) ? rpp : 15);
                     return;
                 case "api.twitter.com/1/statuses/update.xml":
-                    user = req.Headers["Authorization"] != null && req.Headers["Authorization"].StartsWith("OAuth") ? oauthUser(ctx, req.Headers["Authorization"]) : basicUser(ctx);
+                    user = ctx.Headers["Authorization"] != null && ctx.Headers["Authorization"].StartsWith("OAuth") ? oauthUser(ctx, ctx.Headers["Authorization"]) : basicUser(ctx);
                     if (user != null)
                     {
-                        string text = req.Query["status"] ?? parseForm(Encoding.UTF8.GetString(body))["status"];
+                        string text = ctx.Query["status"] ?? parseForm(Encoding.UTF8.GetString(body))["status"];
                         replyXml(ctx, statusXml(addStatus(user, text, null)));
                     }
                     return;
@@ -235,9 +234,9 @@ namespace WebServices
                     return;
                 case "api.twitter.com/oauth/authorize":
                     string[] rt;
-                    if (requestTokens.TryGetValue(req.Query["oauth_token"] ?? "", out rt))
+                    if (requestTokens.TryGetValue(ctx.Query["oauth_token"] ?? "", out rt))
                     {
-                        Console.WriteLine("PIN for {0}: {1}", req.Query["oauth_token"], rt[1]);
+                        Console.WriteLine("PIN for {0}: {1}", ctx.Query["oauth_token"], rt[1]);
                         reply(ctx, 200, "text/html", Encoding.UTF8.GetBytes("<html><body><p>PIN: <code>" + rt[1] + "</code></p></body></html>"));
                     }
                     else
@@ -246,7 +245,7 @@ namespace WebServices
                     }
                     return;
                 case "api.twitter.com/oauth/access_token":
-                    Dictionary<string, string> oauth = parseOAuth(req.Headers["Authorization"]);
+                    Dictionary<string, string> oauth = parseOAuth(ctx.Headers["Authorization"]);
                     if (oauth.ContainsKey("oauth_token") && requestTokens.TryGetValue(oauth["oauth_token"], out rt)
                         && oauth.ContainsKey("oauth_verifier") && oauth["oauth_verifier"] == rt[1] && accounts.Count > 0)
                     {
@@ -261,9 +260,9 @@ namespace WebServices
                     }
                     return;
                 case "upload.twitter.com/1/statuses/update_with_media.xml":
-                    if ((user = oauthUser(ctx, req.Headers["Authorization"])) != null)
+                    if ((user = oauthUser(ctx, ctx.Headers["Authorization"])) != null)
                     {
-                        Dictionary<string, byte[]> parts = multipart(req.Headers["Content-Type"], body);
+                        Dictionary<string, byte[]> parts = multipart(ctx.Headers["Content-Type"], body);
                         string url = storeMedia("http://upload.twitter.com/media/", parts["media[]"]);
                         replyXml(ctx, statusXml(addStatus(user, Encoding.UTF8.GetString(parts["status"]), url)));
                     }
@@ -284,14 +283,14 @@ namespace WebServices
                 case "api.photozou.jp/rest/photo_add":
                     if (basicUser(ctx) != null)
                     {
-                        Dictionary<string, byte[]> parts = multipart(req.Headers["Content-Type"], body);
+                        Dictionary<string, byte[]> parts = multipart(ctx.Headers["Content-Type"], body);
                         string url = storeMedia("http://photozou.jp/photo/show/", parts["photo"]);
                         replyXml(ctx, "<rsp stat=\"ok\"><url>" + url + "</url></rsp>");
                     }
                     return;
             }
             byte[] image;
-            if (req.Method == "GET" && media.TryGetValue("http://" + host + path, out image))
+            if (ctx.Method == "GET" && media.TryGetValue("http://" + host + path, out image))
             {
                 reply(ctx, 200, "image/png", image);
                 return;
