@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Mapic
@@ -378,9 +379,7 @@ namespace Mapic
             }
             int x = Math.Max(0, Math.Min(MapWidth - 1, e.X / cellSize));
             int y = Math.Max(0, Math.Min(MapHeight - 1, e.Y / cellSize));
-            byte[,] wall = (byte[,])mapData.Wall.Clone();
-            byte[,] floor = (byte[,])mapData.Floor.Clone();
-            byte[,] area = (byte[,])mapData.Area.Clone();
+            byte[] before = mapData.GetDataBinary();
 
             switch (DrawMode) {
                 case Form1.TextMode:
@@ -423,7 +422,7 @@ namespace Mapic
                     break;
             }
 
-            if (!sameData(wall, mapData.Wall) || !sameData(floor, mapData.Floor) || !sameData(area, mapData.Area)) {
+            if (!before.SequenceEqual(mapData.GetDataBinary())) {
                 mapData.PushUndoStack();
                 EditFlag = true;
                 Draw();
@@ -485,21 +484,6 @@ namespace Mapic
             if (inside) {
                 mapData.Wall[nx, ny] = (byte)((mapData.Wall[nx, ny] & ~mn) | (tn << d2));
             }
-        }
-
-        private static bool sameData(byte[,] a, byte[,] b)
-        {
-            if (a.Length != b.Length) {
-                return false;
-            }
-            for (int x = 0; x < a.GetLength(0); x++) {
-                for (int y = 0; y < a.GetLength(1); y++) {
-                    if (a[x, y] != b[x, y]) {
-                        return false;
-                    }
-                }
-            }
-            return true;
         }
     }
 }
