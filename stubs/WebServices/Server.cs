@@ -180,6 +180,7 @@ namespace WebServices
             StringBuilder head = new StringBuilder("HTTP/1.1 " + req.Status + " \r\n");
             req.ResponseHeaders["Content-Length"] = data.Length.ToString();
             req.ResponseHeaders["Connection"] = "close";
+            req.ResponseHeaders["Proxy-Connection"] = "close";
             foreach (string key in req.ResponseHeaders.AllKeys)
             {
                 head.Append(key + ": " + req.ResponseHeaders[key] + "\r\n");
