@@ -131,6 +131,7 @@ namespace Mapic
                                         "起動失敗", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 }
                             }
+                            this.Enabled = true;
                             this.Close();
                         }
                         else
@@ -160,6 +161,7 @@ namespace Mapic
                                         "起動失敗", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 }
                             }
+                            this.Enabled = true;
                             this.Close();
                         }
                         else
@@ -478,6 +480,7 @@ namespace Mapic
                                 "起動失敗",MessageBoxButtons.OK,MessageBoxIcon.Hand);
                         }
                     }
+                    this.Enabled = true;
                     this.Close();
                 }
             }
@@ -540,6 +543,7 @@ namespace Mapic
                                 "起動失敗", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
                     }
+                    this.Enabled = true;
                     this.Close();
                 }
                 else
