@@ -521,7 +521,7 @@ namespace Mapic {
                             mapping.SetAxisDisp(setting.AxisDisp);
                             mapping.SetMapData(mfd.MapData);
                             mapping.EditFlag = false;
-                            mfd.MapEditFlag = true;
+                            mfd.MapEditFlag = false;
                             memo.Memo = mfd.Memo;
                         }
                         return result;

@@ -33,6 +33,7 @@ namespace Mapic.Tests
                 Assert.Equal(saved, mapList[1].MapData.GetDataBinary());
                 Assert.Equal("地下1階", mapList[1].Memo.Text);
                 Assert.Equal("cave", mapList[1].MapTitle);
+                Assert.False(mapList[1].MapEditFlag);
 
                 mapList[1].MapData.Floor[0, 0] = 65;
                 byte[] second = mapList[1].MapData.GetDataBinary();
