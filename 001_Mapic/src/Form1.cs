@@ -498,7 +498,7 @@ namespace Mapic {
 
         private bool dataLoad(string filename) {    //マップデータの読み込み
             if (File.Exists(filename)) {
-                using (FileStream fs = new FileStream(filename, FileMode.Open)) {
+                using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read)) {
                     try {
                         byte[] buf = new byte[fs.Length];
                         fs.Read(buf, 0, buf.Length);
@@ -515,8 +515,8 @@ namespace Mapic {
                             mfd.MapTitle = title.Substring(0, title.LastIndexOf('.'));
                             this.Text = Form1.TITLE + " : " + mfd.MapTitle;
                             MapSelect.SelectedIndex = appendMapList(mfd);
-                            // The outgoing map's unsaved state is stored before the control
-                            // switches to the loaded map.
+                            // Setting SelectedIndex has let MapChange store any outgoing map's
+                            // state, so choiceMap is the loaded map here; its flag is set below.
                             mapList[choiceMap].MapEditFlag = mapping.EditFlag;
                             mapping.SetAxisDisp(setting.AxisDisp);
                             mapping.SetMapData(mfd.MapData);
@@ -595,16 +595,23 @@ namespace Mapic {
                                     mpisfd.Dispose();
                                     if (!saveMpiFile(mapname)) {
                                         MessageBox.Show("ファイルの保存に失敗しました", "保存失敗", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                        ofd.Dispose();
+                                        return;
                                     }
                                 } else {
                                     mpisfd.Dispose();
+                                    ofd.Dispose();
+                                    return;
                                 }
                             }
+                        } else if (result3 == DialogResult.Cancel) {
+                            ofd.Dispose();
+                            return;
                         }
                     }
 
-                    // This load runs whatever the user answered at the save prompt, including No
-                    // and a cancelled save dialog.
+                    // The load runs after No or a finished save. Cancel, a cancelled .mpi save
+                    // dialog or a failed .mpi save keeps the open maps.
                     if (loadMpiFile(filename)) {
                         mapping.SetAxisDisp(setting.AxisDisp);
                         mapping.SetMapData(mapList[0].MapData);
@@ -620,17 +627,17 @@ namespace Mapic {
 
         private bool dataSave() {   //マップデータの保存
             // FileMode.Create truncates any existing file before anything is written.
-            using (FileStream fs = new FileStream(savefile, FileMode.Create)) {
-                try {
+            try {
+                using (FileStream fs = new FileStream(savefile, FileMode.Create)) {
                     // The memo text is copied from the window into its Memo object before the
                     // binary is built, so the latest notes are included.
                     memo.SaveMemo();
                     MapFileData mfd = mapList[choiceMap];
-                    mfd.MapEditFlag = false;
-                    mapping.EditFlag = false;
                     byte[] buffer = mfd.GetMapFileBinary();
                     fs.Write(buffer, 0, buffer.Length);
                     fs.Close();
+                    mfd.MapEditFlag = false;
+                    mapping.EditFlag = false;
                     // A map saved without a title takes its title from the file name. For example,
                     // "maps\hall.map" gives "hall".
                     if (mapList[choiceMap].MapTitle.Equals("")) {
@@ -639,10 +646,10 @@ namespace Mapic {
                     }
                     this.Text = Form1.TITLE + " : " + mapList[choiceMap].MapTitle;
                     return true;
-                } catch (Exception ex) {
-                    MessageBox.Show("Error : " + ex.Message);
-                    return false;
                 }
+            } catch (Exception ex) {
+                MessageBox.Show("Error : " + ex.Message);
+                return false;
             }
         }
 
@@ -955,7 +962,11 @@ namespace Mapic {
                     // In text mode, TextDrawType holds the character code itself, so the cast
                     // turns it straight into the letter drawn on the button.
                     char ch = (char)textDrawing;
-                    g.DrawString(ch.ToString(), new Font(setting.MapFontType, 13, FontStyle.Bold), new SolidBrush(Color.SeaGreen), -1, -1);
+                    Font font = new Font(setting.MapFontType, 13, FontStyle.Bold);
+                    SolidBrush brush = new SolidBrush(Color.SeaGreen);
+                    g.DrawString(ch.ToString(), font, brush, -1, -1);
+                    font.Dispose();
+                    brush.Dispose();
                     if (btnText.BackgroundImage != null) {
                         btnText.BackgroundImage.Dispose();
                     }
@@ -1272,18 +1283,18 @@ namespace Mapic {
                             mpisfd.Dispose();
                         } else {
                             mpisfd.Dispose();
-                            // Cancelling the .mpi save dialog skips the save, but the form still
-                            // closes because e.Cancel is not set.
+                            // Cancelling the .mpi save dialog keeps the form open.
+                            e.Cancel = true;
                             return;
                         }
                         if (!saveMpiFile(mapname)) {
                             MessageBox.Show("ファイルの保存に失敗しました", "保存失敗", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            e.Cancel = true;
                             return;
                         }
                     }
                 } else if (result3 == DialogResult.Cancel) {
-                    // Only Cancel keeps the form open. Answering No closes it and discards the
-                    // changes.
+                    // Cancel keeps the form open. Answering No closes it and discards the changes.
                     e.Cancel = true;
                 }
             }
@@ -1325,8 +1336,8 @@ namespace Mapic {
 
         private bool saveMpiFile(String filename) {
             List<byte> bufList = new List<byte>();
-            using (FileStream fs = new FileStream(filename, FileMode.Create)) {
-                try {
+            try {
+                using (FileStream fs = new FileStream(filename, FileMode.Create)) {
                     memo.SaveMemo();
 
                     // The .mpi layout is the header string as UTF-16 bytes, then one byte with the
@@ -1337,28 +1348,29 @@ namespace Mapic {
                     bufList.Add((byte)mapList.Count);
                     for (int i = 0; i < mapList.Count; i++) {
                         bufList.AddRange(mapList[i].GetMpiFileBinary());
-                        // The edit flags are cleared while the list is being serialized. The file
-                        // is written to disk only after the loop finishes.
-                        mapList[i].MapEditFlag = false;
-                        mapList[i].Memo.EditFlag = false;
                     }
 
                     fs.Write(bufList.ToArray(), 0, bufList.Count);
                     fs.Close();
                     fs.Dispose();
+                    // The edit flags are cleared only once the file is written.
+                    for (int i = 0; i < mapList.Count; i++) {
+                        mapList[i].MapEditFlag = false;
+                        mapList[i].Memo.EditFlag = false;
+                    }
 
                     mpiFileName = filename;
                     mapping.EditFlag = false;
                     return true;
-                } catch {
-                    return false;
                 }
+            } catch {
+                return false;
             }
         }
 
         private bool loadMpiFile(string filename) {
             if (File.Exists(filename)) {    //ファイルの存在チェック
-                using (FileStream fs = new FileStream(filename, FileMode.Open)) {
+                using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read)) {
                     try {   //Listにファイルを読み込む
                         byte[] buf = new byte[fs.Length];
                         fs.Read(buf, 0, buf.Length);
@@ -1438,9 +1450,10 @@ namespace Mapic {
         }
 
         private int appendMapList(MapFileData mfd) {
-            // When the list is full, the method returns -1 instead of an index. Callers assign
-            // that value directly to SelectedIndex.
-            if (mapList.Count > 0xFF) {
+            // The list holds at most 255 maps, the most that the .mpi count byte stores. When the
+            // list is full, the method returns -1 instead of an index. Callers assign that value
+            // directly to SelectedIndex.
+            if (mapList.Count >= 0xFF) {
                 MessageBox.Show("これ以上マップを追加できません", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return -1;
             }

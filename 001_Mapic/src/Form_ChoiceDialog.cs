@@ -130,11 +130,15 @@ namespace Mapic
                     Bitmap tmp_bmp = new Bitmap(16, 16);
                     Graphics tmp_g = Graphics.FromImage(tmp_bmp);
                     char c = (char)(i+65);
+                    Font font = new Font(MapFontType, 13, FontStyle.Bold);
+                    SolidBrush brush = new SolidBrush(Color.SeaGreen);
                     tmp_g.DrawString(
                         c.ToString(), 
-                        new Font(MapFontType, 13, FontStyle.Bold),
-                        new SolidBrush(Color.SeaGreen), 
+                        font,
+                        brush, 
                         0, 0);
+                    font.Dispose();
+                    brush.Dispose();
 
                     btn_tmp.BackgroundImage = tmp_bmp;
                     tmp_g.Dispose();
@@ -166,9 +170,10 @@ namespace Mapic
 
         private void Form_ChoiceDialog_FormClosed(object sender, FormClosedEventArgs e)
         {
-            foreach (ItemButton btn in this.Controls)
+            // Disposing removes the button from Controls, so the list is walked from its end.
+            for (int i = this.Controls.Count - 1; i >= 0; i--)
             {
-                btn.Dispose();
+                this.Controls[i].Dispose();
             }
         }
 

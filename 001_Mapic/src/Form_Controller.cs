@@ -1196,8 +1196,11 @@ namespace Mapic
 		/// </summary>
 		private void Form_Controller_FormClosed(object sender, FormClosedEventArgs e)
 		{
-			// 表示の更新
-			map.DrawArrowFlag = false;
+			// 表示の更新 (Load が map なしで閉じた時は何もしない)
+			if(map != null)
+			{
+				map.DrawArrowFlag = false;
+			}
 		}
 
 		/// <summary>
@@ -1495,9 +1498,10 @@ namespace Mapic
 		/// </summary>
 		private void setArea()
 		{
-			// setArea, setTrap and setText have no empty-stack guard. With nothing pushed,
-			// popMovingStack returns a zeroed Moving, so cell (0,0) is used and that default entry
-			// is then pushed as a step.
+			if(movingStackPointer <= 0)
+			{
+				return;
+			}
 			Moving moving = popMovingStack();
 			if(map.Area[moving.X, moving.Y] == 0)
 			{
@@ -1518,6 +1522,10 @@ namespace Mapic
 		/// </summary>
 		private void setTrap()
 		{
+			if(movingStackPointer <= 0)
+			{
+				return;
+			}
 			Moving moving = popMovingStack();
 			if(map.Floor[moving.X, moving.Y] == 0)
 			{
@@ -1538,6 +1546,10 @@ namespace Mapic
 		/// </summary>
 		private void setText()
 		{
+			if(movingStackPointer <= 0)
+			{
+				return;
+			}
 			Moving moving = popMovingStack();
 			if(map.Floor[moving.X, moving.Y] == 0)
 			{
@@ -1624,11 +1636,15 @@ namespace Mapic
 				Bitmap working = new Bitmap(16, 16);
 				Graphics graphic = Graphics.FromImage (working);
 				char displayChar = (char)textDrawType;
+				Font font = new Font(mapFontType, 13, FontStyle.Bold);
+				SolidBrush brush = new SolidBrush(Color.SeaGreen);
 				graphic.DrawString(
 					displayChar.ToString(),
-					new Font(mapFontType, 13, FontStyle.Bold),
-					new SolidBrush(Color.SeaGreen),
+					font,
+					brush,
 					-1, -1);
+				font.Dispose();
+				brush.Dispose();
 				if(btnText.BackgroundImage != null)
 				{
 					btnText.BackgroundImage.Dispose();

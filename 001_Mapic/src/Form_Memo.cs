@@ -90,7 +90,7 @@ namespace Mapic
 
         private void Form_Memo_Activated(object sender, EventArgs e)
         {
-            if (txtMemo.Equals(""))
+            if (txtMemo.Text.Equals(""))
             {
                 txtMemo.Text = memo.Text;
             }

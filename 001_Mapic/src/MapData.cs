@@ -361,9 +361,10 @@ namespace Mapic
                 }
             }
 
-            // This leaves no snapshot at all, so CanUndo stays false until something is pushed.
+            // The cleared map is the first snapshot of a fresh history.
             this.undoStack.Clear();
             this.undoStackPointer = 0;
+            this.PushUndoStack();
         }
         #endregion
     }

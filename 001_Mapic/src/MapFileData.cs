@@ -125,9 +125,9 @@ namespace Mapic
             {
                 List<byte> data = new List<byte>();
 
-                // The title's byte count is stored in one byte, so only titles up to 255 UTF-16
-                // bytes (127 characters) read back intact.
-                byte[] titleData = Encoding.Unicode.GetBytes(MapTitle);
+                // The title's byte count is stored in one byte, so the title is cut to 127
+                // characters (254 UTF-16 bytes).
+                byte[] titleData = Encoding.Unicode.GetBytes(MapTitle.Length > 127 ? MapTitle.Substring(0, 127) : MapTitle);
                 data.Add((byte)titleData.Length);
                 data.AddRange(titleData);
 

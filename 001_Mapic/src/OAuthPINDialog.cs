@@ -17,7 +17,7 @@ namespace Mapic
         /// </summary>
         private void pinCode_KeyDown(object sender, KeyEventArgs e)
         {
-            if ((e.KeyCode & Keys.Return) == Keys.Return || (e.KeyCode & Keys.Return) == Keys.Return)
+            if (e.KeyCode == Keys.Return)
             {
                 Close();
             }

@@ -30,9 +30,9 @@ namespace Mapic {
 					return false;
 				}
 				// Images take the output's base name, e.g. map.html gives map.png.
-				string tar1 = outputFile.Substring(0, outputFile.LastIndexOf('.')) + ".png";
-				string tar2 = outputFile.Substring(0, outputFile.LastIndexOf('.')) + ".jpg";
-				string tar3 = outputFile.Substring(0, outputFile.LastIndexOf('.')) + ".bmp";
+				string tar1 = Path.ChangeExtension(outputFile, ".png");
+				string tar2 = Path.ChangeExtension(outputFile, ".jpg");
+				string tar3 = Path.ChangeExtension(outputFile, ".bmp");
 
 				
 				// CRLF becomes <br /> for [MapMemo]; [MapMemoRaw] gets the text unchanged.

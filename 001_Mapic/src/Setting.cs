@@ -69,7 +69,7 @@ namespace Mapic
 
         public bool LoadSetting()
         {
-            using( FileStream fs = new FileStream( this.settingFile, FileMode.Open)) {
+            using( FileStream fs = new FileStream( this.settingFile, FileMode.Open, FileAccess.Read)) {
                 using (StreamReader sr = new StreamReader( fs, System.Text.Encoding.GetEncoding(932))) {
 
                     try {
@@ -175,11 +175,11 @@ namespace Mapic
                                             this.MapFontType = "Courier New";
                                         }
                                         else {
-                                            // Constructing a Font is used as a test of the name;
-                                            // any exception falls back to Courier New. The test
-                                            // font is never disposed.
+                                            // Constructing a FontFamily is used as a test of the
+                                            // name, since it throws for a family that is not
+                                            // installed; any exception falls back to Courier New.
                                             try {
-                                                new Font(tmp[1], this.MemoFontSize);
+                                                new FontFamily(tmp[1]).Dispose();
                                                 this.MapFontType = tmp[1];
                                             }
                                             catch {
@@ -242,9 +242,9 @@ namespace Mapic
         /// </summary>
         public bool SaveSetting()
         {
-            using (FileStream fs = new FileStream(this.settingFile, FileMode.Create)) {
-                using (StreamWriter sw = new StreamWriter(fs, System.Text.Encoding.GetEncoding(932))) {
-                    try {
+            try {
+                using (FileStream fs = new FileStream(this.settingFile, FileMode.Create)) {
+                    using (StreamWriter sw = new StreamWriter(fs, System.Text.Encoding.GetEncoding(932))) {
                         sw.WriteLine(string.Format("MapWidth={0}", this.MapWidth));
                         sw.WriteLine(string.Format("MapHeight={0}", this.MapHeight));
                         sw.WriteLine(string.Format("AxisFlag={0}", this.AxisFlag));
@@ -267,11 +267,11 @@ namespace Mapic
                         fs.Dispose();
                         return true;
                     }
-                    catch (Exception e) {
-                        MessageBox.Show(e.Message);
-                        return false;
-                    }
                 }
+            }
+            catch (Exception e) {
+                MessageBox.Show(e.Message);
+                return false;
             }
         }
     }

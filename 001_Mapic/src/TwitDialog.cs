@@ -13,7 +13,7 @@ namespace Mapic
     public partial class TwitDialog : Form
     {
         /// <summary>アクセストークン保存ファイル</summary>
-        private const string ACCESSTOKEN_FILE = "twittoken.dat";
+        private static readonly string ACCESSTOKEN_FILE = Application.StartupPath + "\\twittoken.dat";
 
         #region フィールド
         /// <summary>Mapicの描画領域</summary>
@@ -209,9 +209,9 @@ namespace Mapic
         private bool saveTwitterAccount()
         {
             string datfile = Application.StartupPath + "\\twitdata.dat";
-            using (FileStream fs = new FileStream(datfile, FileMode.Create))
+            try
             {
-                try
+                using (FileStream fs = new FileStream(datfile, FileMode.Create))
                 {
                     //秘密鍵となる乱数
                     uint key = (uint)(DateTime.Now.Ticks);
@@ -230,10 +230,10 @@ namespace Mapic
                     fs.Close();
                     return true;
                 }
-                catch
-                {
-                    return false;
-                }
+            }
+            catch
+            {
+                return false;
             }
         }
 
@@ -245,9 +245,9 @@ namespace Mapic
         private bool saveTwitterAccount2(string name)
         {
             string datfile = Application.StartupPath + "\\twitdata.dat";
-            using (FileStream fs = new FileStream(datfile, FileMode.Create))
+            try
             {
-                try
+                using (FileStream fs = new FileStream(datfile, FileMode.Create))
                 {
                     byte[] nameByte = Encoding.UTF8.GetBytes(name);
                     //暗号化を行う
@@ -268,10 +268,10 @@ namespace Mapic
                     fs.Close();
                     return true;
                 }
-                catch
-                {
-                    return false;
-                }
+            }
+            catch
+            {
+                return false;
             }
         }
         /// <summary>
@@ -285,7 +285,7 @@ namespace Mapic
             string datfile = Application.StartupPath + "\\twitdata.dat";
             if (File.Exists(datfile))
             {
-                using (FileStream fs = new FileStream(datfile, FileMode.Open))
+                using (FileStream fs = new FileStream(datfile, FileMode.Open, FileAccess.Read))
                 {
                     try
                     {
@@ -331,7 +331,7 @@ namespace Mapic
             string datfile = Application.StartupPath + "\\twitdata.dat";
             if (File.Exists(datfile))
             {
-                using (FileStream fs = new FileStream(datfile, FileMode.Open))
+                using (FileStream fs = new FileStream(datfile, FileMode.Open, FileAccess.Read))
                 {
                     try
                     {
@@ -610,7 +610,7 @@ namespace Mapic
                     else//認証済みの時
                     {
                         //アクセストークンの取得
-                        FileStream fs = new FileStream(ACCESSTOKEN_FILE, FileMode.Open);
+                        FileStream fs = new FileStream(ACCESSTOKEN_FILE, FileMode.Open, FileAccess.Read);
                         StreamReader sr = new StreamReader(fs, Encoding.GetEncoding(932));
                         accessToken =sr.ReadLine();
                         accessSecret =sr.ReadLine();
@@ -686,7 +686,7 @@ namespace Mapic
             else//認証済みの時
             {
                 //アクセストークンの取得
-                FileStream fs = new FileStream(ACCESSTOKEN_FILE, FileMode.Open);
+                FileStream fs = new FileStream(ACCESSTOKEN_FILE, FileMode.Open, FileAccess.Read);
                 StreamReader sr = new StreamReader(fs, Encoding.GetEncoding(932));
                 accessToken =sr.ReadLine();
                 accessSecret =sr.ReadLine();

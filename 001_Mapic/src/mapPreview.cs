@@ -73,7 +73,7 @@ namespace Mapic
         {
             this.view.Top = 0;
             this.view.Left = 0;
-            this.view.Size = this.Size;
+            this.view.Size = this.ClientSize;
         }
 
         /// <summary>

@@ -158,7 +158,6 @@ namespace Mapic
         public void Clear()
         {
             mapData.Clear();
-            mapData.PushUndoStack();
             Draw();
         }
 

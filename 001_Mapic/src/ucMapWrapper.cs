@@ -560,6 +560,7 @@ namespace Mapic
         {
             SolidBrush whitebrush = new SolidBrush(Color.White);
             SolidBrush blackbrush = new SolidBrush(Color.Black);
+            Font axisfont = new Font("MS Gothic", map.CellSize / 2, FontStyle.Regular);
             if (axisLeftFlag)
             {
                 g.FillRectangle(whitebrush, 0, 0, map.CellSize, this.Height);
@@ -605,11 +606,11 @@ namespace Mapic
                 {
                     if (axisLeftFlag)
                     {
-                        g.DrawString(str, new Font("MS Gothic", map.CellSize / 2, FontStyle.Regular), blackbrush, map.CellSize * (i + 1) + map.CellSize / 8, map.CellSize / 4);
+                        g.DrawString(str, axisfont, blackbrush, map.CellSize * (i + 1) + map.CellSize / 8, map.CellSize / 4);
                     }
                     else
                     {
-                        g.DrawString(str, new Font("MS Gothic", map.CellSize / 2, FontStyle.Regular), blackbrush, map.CellSize * i + map.CellSize / 8, map.CellSize / 4);
+                        g.DrawString(str, axisfont, blackbrush, map.CellSize * i + map.CellSize / 8, map.CellSize / 4);
                     }
                 }
                 if (axisBottomFlag)
@@ -618,22 +619,22 @@ namespace Mapic
                     {
                         if (axisLeftFlag)
                         {
-                            g.DrawString(str, new Font("MS Gothic", map.CellSize / 2, FontStyle.Regular), blackbrush, map.CellSize * (i + 1) + map.CellSize / 8, map.CellSize * (map.MapHeight + 1) + map.CellSize / 4);
+                            g.DrawString(str, axisfont, blackbrush, map.CellSize * (i + 1) + map.CellSize / 8, map.CellSize * (map.MapHeight + 1) + map.CellSize / 4);
                         }
                         else
                         {
-                            g.DrawString(str, new Font("MS Gothic", map.CellSize / 2, FontStyle.Regular), blackbrush, map.CellSize * i + map.CellSize / 8, map.CellSize * (map.MapHeight + 1) + map.CellSize / 4);
+                            g.DrawString(str, axisfont, blackbrush, map.CellSize * i + map.CellSize / 8, map.CellSize * (map.MapHeight + 1) + map.CellSize / 4);
                         }
                     }
                     else
                     {
                         if (axisLeftFlag)
                         {
-                            g.DrawString(str, new Font("MS Gothic", map.CellSize / 2, FontStyle.Regular), blackbrush, map.CellSize * (i + 1) + map.CellSize / 8, map.CellSize * map.MapHeight + map.CellSize / 4);
+                            g.DrawString(str, axisfont, blackbrush, map.CellSize * (i + 1) + map.CellSize / 8, map.CellSize * map.MapHeight + map.CellSize / 4);
                         }
                         else
                         {
-                            g.DrawString(str, new Font("MS Gothic", map.CellSize / 2, FontStyle.Regular), blackbrush, map.CellSize * i + map.CellSize / 8, map.CellSize * map.MapHeight + map.CellSize / 4);
+                            g.DrawString(str, axisfont, blackbrush, map.CellSize * i + map.CellSize / 8, map.CellSize * map.MapHeight + map.CellSize / 4);
                         }
                     }
                 }
@@ -658,11 +659,11 @@ namespace Mapic
                 {
                     if (axisTopFlag)
                     {
-                        g.DrawString(str, new Font("MS Gothic", map.CellSize / 2, FontStyle.Regular), blackbrush, map.CellSize / 8, map.CellSize * (map.MapHeight - i) + map.CellSize / 4);
+                        g.DrawString(str, axisfont, blackbrush, map.CellSize / 8, map.CellSize * (map.MapHeight - i) + map.CellSize / 4);
                     }
                     else
                     {
-                        g.DrawString(str, new Font("MS Gothic", map.CellSize / 2, FontStyle.Regular), blackbrush, map.CellSize / 8, map.CellSize * (map.MapHeight - (i + 1)) + map.CellSize / 4);
+                        g.DrawString(str, axisfont, blackbrush, map.CellSize / 8, map.CellSize * (map.MapHeight - (i + 1)) + map.CellSize / 4);
                     }
                 }
                 if (axisRightFlag)
@@ -673,26 +674,29 @@ namespace Mapic
                         {
                             // With a left strip, the right labels sit in column MapWidth + 1.
                             // Without one, they sit in column MapWidth.
-                            g.DrawString(str, new Font("MS Gothic", map.CellSize / 2, FontStyle.Regular), blackbrush, map.CellSize * (Map.MapWidth + 1) + map.CellSize / 8, map.CellSize * (map.MapHeight - i) + map.CellSize / 4);
+                            g.DrawString(str, axisfont, blackbrush, map.CellSize * (Map.MapWidth + 1) + map.CellSize / 8, map.CellSize * (map.MapHeight - i) + map.CellSize / 4);
                         }
                         else
                         {
-                            g.DrawString(str, new Font("MS Gothic", map.CellSize / 2, FontStyle.Regular), blackbrush, map.CellSize * (Map.MapWidth + 1) + map.CellSize / 8, map.CellSize * (map.MapHeight - (i + 1)) + map.CellSize / 4);
+                            g.DrawString(str, axisfont, blackbrush, map.CellSize * (Map.MapWidth + 1) + map.CellSize / 8, map.CellSize * (map.MapHeight - (i + 1)) + map.CellSize / 4);
                         }
                     }
                     else
                     {
                         if (axisTopFlag)
                         {
-                            g.DrawString(str, new Font("MS Gothic", map.CellSize / 2, FontStyle.Regular), blackbrush, map.CellSize * Map.MapWidth + map.CellSize / 8, map.CellSize * (map.MapHeight - i) + map.CellSize / 4);
+                            g.DrawString(str, axisfont, blackbrush, map.CellSize * Map.MapWidth + map.CellSize / 8, map.CellSize * (map.MapHeight - i) + map.CellSize / 4);
                         }
                         else
                         {
-                            g.DrawString(str, new Font("MS Gothic", map.CellSize / 2, FontStyle.Regular), blackbrush, map.CellSize * Map.MapWidth + map.CellSize / 8, map.CellSize * (map.MapHeight - (i + 1)) + map.CellSize / 4);
+                            g.DrawString(str, axisfont, blackbrush, map.CellSize * Map.MapWidth + map.CellSize / 8, map.CellSize * (map.MapHeight - (i + 1)) + map.CellSize / 4);
                         }
                     }
                 }
             }
+            axisfont.Dispose();
+            whitebrush.Dispose();
+            blackbrush.Dispose();
         }
 
         /// <summary>
@@ -798,8 +802,8 @@ namespace Mapic
         /// <param name="mdata">マップデータ</param>
         public void SetMapData(MapData mdata)
         {
-            // When axes are hidden the control keeps its current size here, and only the map
-            // offsets are reset to 0.
+            // When axes are hidden the control takes the map's size, and the map offsets are reset
+            // to 0.
             map.SetMapData(mdata);
             if (axisFlag)
             {
@@ -823,6 +827,11 @@ namespace Mapic
                 }
                 this.Width = map.Width + map.CellSize * maxx;
                 this.Height = map.Height + map.CellSize * maxy;
+            }
+            else
+            {
+                this.Width = map.Width;
+                this.Height = map.Height;
             }
             if (axisFlag && axisTopFlag)
             {

@@ -52,6 +52,9 @@ namespace Mapic.Tests
                 fc.Show();
                 Priv.Get<CheckBox>(fc, "directionCheck").Checked = false;
 
+                Priv.Set(fc, "areaDrawType", (byte)2);
+                Key(fc, Keys.D4);                   // 動く前のエリアは置かない
+                Assert.Equal(0, md.Area[0, 0]);
                 Key(fc, Keys.Right);                // (0,0) から (1,0) へ
                 Assert.Equal(1 | 4 | 8, md.Wall[0, 0]);
                 Assert.Equal(1 | 2 | 4, md.Wall[1, 0]);
@@ -65,11 +68,14 @@ namespace Mapic.Tests
                 Key(fc, Keys.D2);                   // (0,0) から (1,0) へだけ通れる
                 Assert.Equal(0, md.Wall[0, 0] & 2);
                 Assert.Equal(8, md.Wall[1, 0] & 8);
-                Priv.Set(fc, "areaDrawType", (byte)2);
                 Priv.Call(fc, "areaButton_Click", null, EventArgs.Empty);
                 Assert.Equal(2, md.Area[1, 0]);
                 Assert.Equal(1, md.ArrowX);
                 Assert.True(md.DrawArrowFlag);
+            }
+            using (Form_Controller fc = new Form_Controller()) {
+                fc.Show();                          // マップなしでは開いてすぐ閉じる
+                Assert.False(fc.Visible);
             }
         }
 
@@ -111,6 +117,22 @@ namespace Mapic.Tests
                 td.Close();
             }
             File.Delete(Path.Combine(Application.StartupPath, "twitdata.dat"));
+
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "twitdata.dat"));
+            Exception thrown = null;
+            System.Threading.ThreadExceptionEventHandler caught = (s, e) => thrown = e.Exception;
+            Application.ThreadException += caught;
+            try {
+                using (TwitDialog td = new TwitDialog()) {
+                    td.Show();
+                    Priv.Get<CheckBox>(td, "checkSaveAccount").Checked = true;
+                    td.Close();                     // 保存できなくても閉じる
+                }
+            } finally {
+                Application.ThreadException -= caught;
+                Directory.Delete(Path.Combine(Application.StartupPath, "twitdata.dat"));
+            }
+            Assert.Null(thrown);
         }
 
         [Fact]

@@ -100,6 +100,18 @@ namespace Mapic.Tests
         }
 
         [Fact]
+        public void WrapperWithoutAxesTakesTheSizeOfNewMapData()
+        {
+            ucMapWrapper wrapper = new ucMapWrapper();
+            wrapper.AxisFlag = false;
+            wrapper.SetMap(4, 4);
+            MapData md = new MapData();
+            md.SetMap(8, 6);
+            wrapper.SetMapData(md);
+            Assert.Equal(wrapper.Map.Size, wrapper.Size);
+        }
+
+        [Fact]
         public void MousePointAndIconListUseShownCoordinates()
         {
             foreach (int origin in new[] { 0, 1 }) {

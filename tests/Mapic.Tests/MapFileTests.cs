@@ -37,6 +37,7 @@ namespace Mapic.Tests
 
                 mapList[1].MapData.Floor[0, 0] = 65;
                 byte[] second = mapList[1].MapData.GetDataBinary();
+                Assert.False((bool)Priv.Call(f, "saveMpiFile", Path.Combine(dir, "none", "all.mpi")));
                 Assert.True((bool)Priv.Call(f, "saveMpiFile", mpiFile));
                 Assert.True((bool)Priv.Call(f, "loadMpiFile", mpiFile));
                 Assert.Equal(2, mapList.Count);
@@ -67,6 +68,14 @@ namespace Mapic.Tests
             Assert.False(mfd.SetMapFileBinary(data));
             data[2 + 16] = 123;
             Assert.True(mfd.SetMapFileBinary(data));
+
+            mfd.MapTitle = new string('地', 200);   // 題名の長さは1バイトに収まる分まで
+            byte[] mpi = mfd.GetMpiFileBinary();
+            int index = 0;
+            MapFileData back = new MapFileData();
+            Assert.True(back.SetMpiFileBinary(mpi, ref index));
+            Assert.Equal(new string('地', 127), back.MapTitle);
+            Assert.Equal(mpi.Length, index);
         }
 
         [Fact]
@@ -92,6 +101,12 @@ namespace Mapic.Tests
             md.ResizeMap(4, 3, 1);                  // 上端をそろえる
             Assert.Equal(0, md.Floor[1, 2]);
             Assert.False(md.CanUndo);
+
+            md.Clear();                             // 消去の直後から元に戻せる
+            md.Floor[2, 2] = 7;
+            md.PushUndoStack();
+            Assert.True(md.Undo());
+            Assert.Equal(0, md.Floor[2, 2]);
         }
 
         [Fact]
