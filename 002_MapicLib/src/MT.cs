@@ -73,6 +73,7 @@ namespace MapicLib {
         }
 
         private void init(uint seed) {
+            this.seed = seed;
             mt[0] = seed & 0xffffffff;
             for (mti = 1; mti < N; mti++) {
                 mt[mti] = (uint)

@@ -14,18 +14,18 @@ namespace MapicLib {
     /// 写真蔵用クラス
     /// </summary>
     public class PhotoZo {
-        private const string PHOTOZO_NOP = @"http://api.photozou.jp/rest/nop";
-		private const string PHOTOZO_PHOTO_ADD = @"http://api.photozou.jp/rest/photo_add";
-		private const string PHOTOZO_PHOTO_ADD_ALBUM = @"http://api.photozou.jp/rest/photo_add_album";
-		private const string PHOTOZO_PHOTO_ADD_TAG = @"http://api.photozou.jp/rest/photo_add_tag";
-		private const string PHOTOZO_PHOTO_ALBUM = @"http://api.photozou.jp/rest/photo_album";
-		private const string PHOTOZO_PHOTO_COMMENT = @"http://api.photozou.jp/rest/photo_comment";
-		private const string PHOTOZO_EDIT_ALBUM = @"http://api.photozou.jp/rest/photo_edit_album";
-		private const string PHOTOZO_PHOTO_INFO = @"http://api.photozou.jp/rest/photo_info";
-		private const string PHOTOZO_LIST_PUBLIC = @"http://api.photozou.jp/rest/photo_list_public";
-		private const string PHOTOZO_USER_INFO = @"http://api.photozou.jp/rest/user_info";
-		private const string PHOTOZO_USER_GROUP = @"http://api.photozou.jp/rest/user_group";
-		private const string PHOTOZO_SEARCH_PUBLIC = @"http://api.photozou.jp/rest/search_public";
+        private const string PHOTOZO_NOP = @"https://api.photozou.jp/rest/nop";
+		private const string PHOTOZO_PHOTO_ADD = @"https://api.photozou.jp/rest/photo_add";
+		private const string PHOTOZO_PHOTO_ADD_ALBUM = @"https://api.photozou.jp/rest/photo_add_album";
+		private const string PHOTOZO_PHOTO_ADD_TAG = @"https://api.photozou.jp/rest/photo_add_tag";
+		private const string PHOTOZO_PHOTO_ALBUM = @"https://api.photozou.jp/rest/photo_album";
+		private const string PHOTOZO_PHOTO_COMMENT = @"https://api.photozou.jp/rest/photo_comment";
+		private const string PHOTOZO_EDIT_ALBUM = @"https://api.photozou.jp/rest/photo_edit_album";
+		private const string PHOTOZO_PHOTO_INFO = @"https://api.photozou.jp/rest/photo_info";
+		private const string PHOTOZO_LIST_PUBLIC = @"https://api.photozou.jp/rest/photo_list_public";
+		private const string PHOTOZO_USER_INFO = @"https://api.photozou.jp/rest/user_info";
+		private const string PHOTOZO_USER_GROUP = @"https://api.photozou.jp/rest/user_group";
+		private const string PHOTOZO_SEARCH_PUBLIC = @"https://api.photozou.jp/rest/search_public";
 
         private string userName;
         private string password;
@@ -123,7 +123,7 @@ namespace MapicLib {
                 sb.AppendLine();
 
                 byte[] bin0 = Encoding.UTF8.GetBytes(sb.ToString());
-                byte[] bin1 = Encoding.UTF8.GetBytes(string.Format("\r\n--{0}\r\n", boundary));   //最後
+                byte[] bin1 = Encoding.UTF8.GetBytes(string.Format("\r\n--{0}--\r\n", boundary));   //最後
 
                 using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read)) {
                     req.ContentLength = bin0.Length + fs.Length + bin1.Length;  //ヘッダ

@@ -10,14 +10,14 @@ namespace MapicLib {
     /// Twitter用クラス
     /// </summary>
     public class Twitter {
-        private const string PUBLIC_TIMELINE = @"http://api.twitter.com/1/statuses/public_timeline.xml";
-        private const string USER_TIMELINE = @"http://api.twitter.com/1/statuses/user_timeline.xml";
-        private const string HOME_TIMELINE = @"http://api.twitter.com/1/statuses/home_timeline.xml";
-        private const string FRIEND_TIMELINE = @"http://api.twitter.com/1/statuses/friends_timeline.xml";
-        private const string UPDATE = @"http://api.twitter.com/1/statuses/update.xml";
-        private const string MENTION = @"http://api.twitter.com/1/statuses/mentions.xml";
+        private const string PUBLIC_TIMELINE = @"https://api.twitter.com/1/statuses/public_timeline.xml";
+        private const string USER_TIMELINE = @"https://api.twitter.com/1/statuses/user_timeline.xml";
+        private const string HOME_TIMELINE = @"https://api.twitter.com/1/statuses/home_timeline.xml";
+        private const string FRIEND_TIMELINE = @"https://api.twitter.com/1/statuses/friends_timeline.xml";
+        private const string UPDATE = @"https://api.twitter.com/1/statuses/update.xml";
+        private const string MENTION = @"https://api.twitter.com/1/statuses/mentions.xml";
 
-        private const string SEARCH = @"http://api.twitter.com/1/search.atom";
+        private const string SEARCH = @"https://api.twitter.com/1/search.atom";
 
         private string userName;
         private string password;
@@ -74,7 +74,15 @@ namespace MapicLib {
                 req.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows XP)";
 
                 XmlDocument doc = getXML(req);
-                return getStringFromXml(doc);
+                //検索結果はAtomフィードで返る（作者名は "screen_name (名前)"）
+                XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
+                ns.AddNamespace("a", "http://www.w3.org/2005/Atom");
+                ArrayList al = new ArrayList();
+                foreach (XmlNode entry in doc.SelectNodes("/a:feed/a:entry", ns)) {
+                    string user = entry.SelectSingleNode("a:author/a:name", ns).InnerText.Split(' ')[0];
+                    al.Add(user + " > " + entry.SelectSingleNode("a:title", ns).InnerText);
+                }
+                return (string[])al.ToArray(typeof(string));
             } catch (Exception ex) {
                 throw ex;
             }
@@ -163,7 +171,7 @@ namespace MapicLib {
         /// <param name="message"></param>
         /// <returns></returns>
         public bool Post(string message) {
-            if (message.Length >= 140)
+            if (message.Length > 140)
                 return false;
 
             try {
@@ -189,15 +197,16 @@ namespace MapicLib {
         /// <returns></returns>
         private XmlDocument getXML(HttpWebRequest req) {
             try {
-                HttpWebResponse res = (HttpWebResponse)req.GetResponse();
-                StreamReader sr = new StreamReader(res.GetResponseStream(), Encoding.UTF8);
-                string resString = sr.ReadToEnd();
-                sr.Close();
-                res.Close();
+                using (HttpWebResponse res = (HttpWebResponse)req.GetResponse())
+                using (StreamReader sr = new StreamReader(res.GetResponseStream(), Encoding.UTF8)) {
+                    string resString = sr.ReadToEnd();
+                    sr.Close();
+                    res.Close();
 
-                XmlDocument doc = new XmlDocument();
-                doc.LoadXml(resString);
-                return doc;
+                    XmlDocument doc = new XmlDocument();
+                    doc.LoadXml(resString);
+                    return doc;
+                }
             } catch (Exception ex) {
                 throw ex;
             }

@@ -6,6 +6,7 @@ using System.Net;
 using System.IO;
 using System.Xml;
 using System.Drawing;
+using System.Drawing.Imaging;
 
 namespace MapicLib {
     /// <summary>
@@ -13,8 +14,8 @@ namespace MapicLib {
     /// Authenticate必要なので。
     /// </summary>
     public class YFrog {
-        private const string YFROG_UPLOAD_API_URL = @"http://yfrog.com/api/upload"; //POST API
-        private const string YFROG_UPLOAD_AND_POST_API_URL = @"http://yfrog.com/api/uploadAndPost"; //POST API
+        private const string YFROG_UPLOAD_API_URL = @"https://yfrog.com/api/upload"; //POST API
+        private const string YFROG_UPLOAD_AND_POST_API_URL = @"https://yfrog.com/api/uploadAndPost"; //POST API
 
         private string username;
         private string password;
@@ -40,7 +41,7 @@ namespace MapicLib {
             string filePath = Path.GetTempPath() + title + ".png";
             try {
                 //一時ファイルに保存
-                img.Save(filePath);
+                img.Save(filePath, ImageFormat.Png);
 
                 //アップロード
                 byte[] binaryData = File.ReadAllBytes(filePath);
@@ -97,7 +98,7 @@ namespace MapicLib {
                 StringBuilder sbfile = new StringBuilder();
                 sbfile.AppendLine(boundaryLine);
                 string contentType = filecontent;
-                string file_header = string.Format("Content-Disposition: file; name=\"{0}\"; filename=\"{1}\"", "media", filename);
+                string file_header = string.Format("Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"", "media", filename);
                 string file_data = Encoding.GetEncoding(enc).GetString(binaryImageData);
 
                 sbfile.AppendLine(file_header);
@@ -149,7 +150,7 @@ namespace MapicLib {
 
                 //最後の境界線を付加
                 StringBuilder sblastfile = new StringBuilder();
-                sblastfile.AppendLine(boundaryLine);
+                sblastfile.AppendLine(endBoundaryLine);
 
                 byte[] tail = Encoding.GetEncoding(enc).GetBytes(sblastfile.ToString());
 

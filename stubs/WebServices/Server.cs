@@ -1,15 +1,20 @@
 // Stand-in for the web services that MapicLib and the TwitOAuth stand-in talk to (Twitter's v1 XML API and
-// OAuth, TwitPic, yfrog and PhotoZou), which can't be had here. One HttpListener serves them all; it is
+// OAuth, TwitPic, yfrog and PhotoZou), which can't be had here. One listener serves them all; it is
 // reached through the proxy setting (http_proxy=http://127.0.0.1:8098), so each request keeps its original
 // host and path. Statuses and images live in memory while it runs; accounts come from accounts.txt beside it.
 // It reads HTTP itself over a TcpListener, since HttpListener refuses the library's POSTs that have no body.
+// https requests come as CONNECT tunnels and are served over TLS with a self-signed certificate made at
+// start (Certificate); a caller trusts it by its hash.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
 using System.Security;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 
@@ -32,6 +37,7 @@ namespace WebServices
         private class Exchange
         {
             public string Method;
+            public bool Secure;
             public string Host;
             public string Path;
             public NameValueCollection Query = new NameValueCollection();
@@ -52,6 +58,11 @@ namespace WebServices
         private readonly Dictionary<string, string> accessTokens = new Dictionary<string, string>();
         private readonly Random random = new Random();
         private int lastId = 0;
+
+        /// <summary>
+        /// The certificate that the https tunnels are served with.
+        /// </summary>
+        public readonly X509Certificate2 Certificate = selfSigned();
 
         public static void Main(string[] args)
         {
@@ -96,11 +107,23 @@ namespace WebServices
                     {
                         try
                         {
-                            Exchange ctx = read(stream);
+                            Stream s = stream;
+                            Exchange ctx = read(s);
+                            if (ctx.Method == "CONNECT")
+                            {
+                                byte[] ok = Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n");
+                                s.Write(ok, 0, ok.Length);
+                                SslStream ssl = new SslStream(stream);
+                                ssl.AuthenticateAsServer(Certificate);
+                                s = ssl;
+                                ctx = read(s);
+                                ctx.Secure = true;
+                            }
                             lock (statuses)
                             {
-                                handle(ctx, stream);
+                                handle(ctx, s);
                             }
+                            s.Flush();
                         }
                         catch (Exception ex)
                         {
@@ -116,6 +139,25 @@ namespace WebServices
         public void Stop()
         {
             listener.Stop();
+        }
+
+        private static X509Certificate2 selfSigned()
+        {
+            RSA rsa = new RSACryptoServiceProvider(2048);
+            Mono.Security.X509.X509CertificateBuilder cb = new Mono.Security.X509.X509CertificateBuilder(3);
+            cb.SerialNumber = Guid.NewGuid().ToByteArray();
+            cb.SerialNumber[0] &= 0x7F;
+            cb.IssuerName = "CN=stand-in";
+            cb.SubjectName = "CN=stand-in";
+            cb.NotBefore = DateTime.UtcNow.AddDays(-1);
+            cb.NotAfter = DateTime.UtcNow.AddYears(1);
+            cb.SubjectPublicKey = rsa;
+            cb.Hash = "SHA256";
+            Mono.Security.X509.PKCS12 p12 = new Mono.Security.X509.PKCS12();
+            p12.Password = "stand-in";
+            p12.AddCertificate(new Mono.Security.X509.X509Certificate(cb.Sign(rsa)));
+            p12.AddPkcs8ShroudedKeyBag(rsa);
+            return new X509Certificate2(p12.GetBytes(), "stand-in");
         }
 
         private static string readLine(Stream s)
@@ -134,8 +176,9 @@ namespace WebServices
 
         /// <summary>
         /// Reads the request line (an absolute URI through a proxy), the headers and the body.
+        /// A CONNECT request has only the first two.
         /// </summary>
-        private static Exchange read(NetworkStream s)
+        private static Exchange read(Stream s)
         {
             Exchange ctx = new Exchange();
             string[] line = readLine(s).Split(' ');
@@ -145,6 +188,10 @@ namespace WebServices
             {
                 int i = h.IndexOf(':');
                 ctx.Headers.Add(h.Substring(0, i).Trim(), h.Substring(i + 1).Trim());
+            }
+            if (ctx.Method == "CONNECT")
+            {
+                return ctx;
             }
             Uri url = new Uri(line[1].StartsWith("/") ? "http://" + ctx.Headers["Host"] + line[1] : line[1]);
             ctx.Host = url.Host;
@@ -218,7 +265,7 @@ namespace WebServices
                 case "api.twitter.com/1/search.atom":
                     string q = ctx.Query["q"] ?? "";
                     int rpp;
-                    replyStatuses(ctx, statuses.FindAll(s => s.Text.Contains(q)), int.TryParse(ctx.Query["rpp"], out rpp) ? rpp : 15);
+                    replySearch(ctx, statuses.FindAll(s => s.Text.Contains(q)), int.TryParse(ctx.Query["rpp"], out rpp) ? rpp : 15);
                     return;
                 case "api.twitter.com/1/statuses/update.xml":
                     user = ctx.Headers["Authorization"] != null && ctx.Headers["Authorization"].StartsWith("OAuth") ? oauthUser(ctx, ctx.Headers["Authorization"]) : basicUser(ctx);
@@ -316,6 +363,11 @@ namespace WebServices
                     accessTokens.TryGetValue(token, out user);
                 }
             }
+            else if (parts.ContainsKey("password") && !ctx.Secure)
+            {
+                replyXml(ctx, "<rsp " + statAttr + "=\"fail\"><err code=\"1001\" msg=\"SSL is required\"/></rsp>");
+                return;
+            }
             else if (parts.ContainsKey("username") && parts.ContainsKey("password"))
             {
                 string name = Encoding.UTF8.GetString(parts["username"]);
@@ -366,9 +418,15 @@ namespace WebServices
 
         /// <summary>
         /// The Basic account, or null after answering 401 so that the client sends its credentials.
+        /// Over plain http it answers 403, as a password must not travel in the clear.
         /// </summary>
         private string basicUser(Exchange ctx)
         {
+            if (!ctx.Secure)
+            {
+                replyText(ctx, 403, "SSL is required");
+                return null;
+            }
             string auth = ctx.Headers["Authorization"];
             if (auth != null && auth.StartsWith("Basic "))
             {
@@ -431,15 +489,20 @@ namespace WebServices
         }
 
         /// <summary>
-        /// The parts of a multipart body by name. The library's bodies end with a plain boundary line and
-        /// separate lines with "\n" or "\r\n", so parts are split on the boundary alone.
+        /// The form-data parts of a multipart body by name. Lines end with "\n" or "\r\n"; a body
+        /// without its closing delimiter is truncated and has no parts.
         /// </summary>
         private static Dictionary<string, byte[]> multipart(string contentType, byte[] body)
         {
             Dictionary<string, byte[]> ret = new Dictionary<string, byte[]>();
             string boundary = contentType.Substring(contentType.IndexOf("boundary=") + 9).Trim('"');
             string text = Latin1.GetString(body);
-            foreach (string segment in text.Split(new string[] { "--" + boundary }, StringSplitOptions.None))
+            int end = text.LastIndexOf("--" + boundary + "--");
+            if (end < 0)
+            {
+                return ret;
+            }
+            foreach (string segment in text.Substring(0, end).Split(new string[] { "--" + boundary }, StringSplitOptions.None))
             {
                 string part = segment.StartsWith("\r\n") ? segment.Substring(2) : segment.StartsWith("\n") ? segment.Substring(1) : segment;
                 int crlf = part.IndexOf("\r\n\r\n"), lf = part.IndexOf("\n\n");
@@ -452,7 +515,7 @@ namespace WebServices
                 string content = part.Substring(useLf ? lf + 2 : crlf + 4);
                 content = content.EndsWith("\r\n") ? content.Substring(0, content.Length - 2) : content.EndsWith("\n") ? content.Substring(0, content.Length - 1) : content;
                 int n = headers.IndexOf("name=\"");
-                if (n >= 0)
+                if (n >= 0 && headers.Contains("Content-Disposition: form-data;"))
                 {
                     string name = headers.Substring(n + 6, headers.IndexOf('"', n + 6) - n - 6);
                     ret[name] = Latin1.GetBytes(content);
@@ -477,6 +540,21 @@ namespace WebServices
                 sb.Append(statusXml(list[i]));
             }
             replyXml(ctx, sb.Append("</statuses>").ToString());
+        }
+
+        /// <summary>
+        /// Search answers with an Atom feed; the author is "screen_name (name)".
+        /// </summary>
+        private static void replySearch(Exchange ctx, List<Status> list, int count)
+        {
+            StringBuilder sb = new StringBuilder("<feed xmlns=\"http://www.w3.org/2005/Atom\">");
+            for (int i = list.Count - 1; i >= 0 && list.Count - i <= count; i--)
+            {
+                string name = SecurityElement.Escape(list[i].ScreenName);
+                sb.Append("<entry><id>tag:search.twitter.com,2005:" + list[i].Id + "</id><title>" + SecurityElement.Escape(list[i].Text)
+                    + "</title><author><name>" + name + " (" + name + ")</name></author></entry>");
+            }
+            replyXml(ctx, sb.Append("</feed>").ToString());
         }
 
         private static void replyXml(Exchange ctx, string xml)

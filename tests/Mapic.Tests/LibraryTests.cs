@@ -60,7 +60,7 @@ namespace Mapic.Tests
             Assert.Contains("mapic > dungeon floor 3 done", tw.GetUserTimeLine());
             Assert.Contains("mapic > dungeon floor 3 done", tw.GetPublicTimeLine());
             Assert.Equal(new[] { "mapic > dungeon floor 3 done" }, tw.SearchMessage("floor 3", 5));
-            Assert.False(tw.Post(new string('a', 140)));
+            Assert.False(tw.Post(new string('a', 141)));
         }
 
         [Fact]

@@ -52,6 +52,9 @@ namespace Mapic.Tests
             server = new WebServices.Server(port, accounts);
             server.Start();
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+            // https goes through the stand-in's tunnel, whose certificate is trusted here by its hash.
+            ServicePointManager.ServerCertificateValidationCallback =
+                (sender, cert, chain, errors) => cert.GetCertHashString() == server.Certificate.GetCertHashString();
         }
 
         public static byte[] Get(string url)
