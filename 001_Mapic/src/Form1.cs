@@ -581,6 +581,10 @@ namespace Mapic {
                             // together as one .mpi file.
                             if (mapList.Count == 1) {   //1つの時は単体ファイル保存
                                 mapSave();
+                                if (String.Empty.Equals(savefile) || mapping.EditFlag) {
+                                    ofd.Dispose();
+                                    return;
+                                }
                             } else {    //複数の時は.mpi保存
                                 string mapname = mpiFileName;
                                 SaveFileDialog mpisfd = new SaveFileDialog();
@@ -610,8 +614,8 @@ namespace Mapic {
                         }
                     }
 
-                    // The load runs after No or a finished save. Cancel, a cancelled .mpi save
-                    // dialog or a failed .mpi save keeps the open maps.
+                    // The load runs after No or a finished save. Cancel, a cancelled save dialog
+                    // or a failed save keeps the open maps.
                     if (loadMpiFile(filename)) {
                         mapping.SetAxisDisp(setting.AxisDisp);
                         mapping.SetMapData(mapList[0].MapData);
@@ -1269,6 +1273,10 @@ namespace Mapic {
                 if (result3 == DialogResult.Yes) {
                     if (mapList.Count == 1) {   //1つの時は単体ファイル保存
                         mapSave();
+                        // A cancelled save dialog or a failed save keeps the form open.
+                        if (String.Empty.Equals(savefile) || mapping.EditFlag) {
+                            e.Cancel = true;
+                        }
                     } else {    //複数の時は.mpi保存
                         string mapname = mpiFileName;
                         SaveFileDialog mpisfd = new SaveFileDialog();
