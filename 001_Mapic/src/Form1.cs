@@ -580,8 +580,7 @@ namespace Mapic {
                             // A single map is saved as a .map file, and several maps are saved
                             // together as one .mpi file.
                             if (mapList.Count == 1) {   //1つの時は単体ファイル保存
-                                mapSave();
-                                if (String.Empty.Equals(savefile) || mapping.EditFlag) {
+                                if (!mapSave()) {
                                     ofd.Dispose();
                                     return;
                                 }
@@ -1147,9 +1146,9 @@ namespace Mapic {
             d.Dispose();
         }
 
-        private void mapSave() {    //マップを1つ保存する
+        private bool mapSave() {    //マップを1つ保存する
             // The save dialog appears only when no file is known yet. Otherwise the map is written
-            // straight back to savefile.
+            // straight back to savefile. A cancelled dialog or a failed write returns false.
             if (String.Empty.Equals(savefile)) {
                 SaveFileDialog sfd = new SaveFileDialog();
                 sfd.Filter = "マップデータ (*.map)|*.map";
@@ -1164,10 +1163,10 @@ namespace Mapic {
                     sfd.Dispose();
                 } else {
                     sfd.Dispose();
-                    return;
+                    return false;
                 }
             }
-            dataSave();
+            return dataSave();
         }
 
         private void tsmTwitPic_Click(object sender, EventArgs e) {
@@ -1272,9 +1271,8 @@ namespace Mapic {
                 );
                 if (result3 == DialogResult.Yes) {
                     if (mapList.Count == 1) {   //1つの時は単体ファイル保存
-                        mapSave();
                         // A cancelled save dialog or a failed save keeps the form open.
-                        if (String.Empty.Equals(savefile) || mapping.EditFlag) {
+                        if (!mapSave()) {
                             e.Cancel = true;
                         }
                     } else {    //複数の時は.mpi保存
