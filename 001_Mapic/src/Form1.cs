@@ -737,7 +737,7 @@ namespace Mapic {
                 // values size the map created below.
                 Form_newMap newmap = new Form_newMap();
                 newmap.parent = this;
-                newmap.Mode = 1;
+                newmap.Mode = (int)D_Mode.NewMap;
                 newmap.CellSize = Math.Min(mapping.MapWidth, mapping.MapHeight);
                 newmap.X = mapping.MapWidth;
                 newmap.Y = mapping.MapHeight;
@@ -987,7 +987,7 @@ namespace Mapic {
         private void btnArea_Click(object sender, EventArgs e) {
             rdbArea.Checked = true;
             Form_ChoiceDialog cd = new Form_ChoiceDialog();
-            cd.ChoiceMode = 1;
+            cd.ChoiceMode = Form_ChoiceDialog.AREA;
             cd.Icons = this.areaIcon;
             cd.ChoiceItem = mapping.AreaDrawType;
             cd.StartPosition = FormStartPosition.CenterParent;
@@ -1006,7 +1006,7 @@ namespace Mapic {
         private void btnTrap_Click(object sender, EventArgs e) {
             rdbTrap.Checked = true;
             Form_ChoiceDialog cd = new Form_ChoiceDialog();
-            cd.ChoiceMode = 2;
+            cd.ChoiceMode = Form_ChoiceDialog.TRAP;
             cd.Icons = this.trapIcon;
             cd.ChoiceItem = mapping.TrapDrawType;
             cd.StartPosition = FormStartPosition.CenterParent;
@@ -1025,7 +1025,7 @@ namespace Mapic {
         private void btnText_Click(object sender, EventArgs e) {
             rdbLetter.Checked = true;
             Form_ChoiceDialog cd = new Form_ChoiceDialog();
-            cd.ChoiceMode = 3;
+            cd.ChoiceMode = Form_ChoiceDialog.CHAR_ICON;
             cd.ChoiceItem = mapping.TextDrawType;
             cd.StartPosition = FormStartPosition.CenterParent;
             cd.MapFontType = setting.MapFontType;
@@ -1110,7 +1110,7 @@ namespace Mapic {
         /// <param name="e"></param>
         private void tsmShift_Click(object sender, EventArgs e) {
             Form_newMap d = new Form_newMap();
-            d.Mode = 2;
+            d.Mode = (int)D_Mode.Shift;
             d.CellSize = 0;
             d.InitForm();
             d.StartPosition = FormStartPosition.CenterParent;
@@ -1128,7 +1128,7 @@ namespace Mapic {
 
         private void tsmSetPreview_Click(object sender, EventArgs e) {
             Form_newMap d = new Form_newMap();
-            d.Mode = 4;
+            d.Mode = (int)D_Mode.Preview;
             // The preview start position is limited to cells inside the map, from 0 to size minus
             // 1 on each axis.
             d.Limit_X = mapping.MapWidth - 1;
@@ -1184,7 +1184,7 @@ namespace Mapic {
             Form_newMap d = new Form_newMap();
             d.X = map_x;
             d.Y = map_y;
-            d.Mode = 5;
+            d.Mode = (int)D_Mode.Resize;
             d.CellSize = 0;
             d.InitForm();
             d.StartPosition = FormStartPosition.CenterParent;
@@ -1605,7 +1605,7 @@ namespace Mapic {
 
             Form_newMap newmap = new Form_newMap();
             newmap.parent = this;
-            newmap.Mode = 1;
+            newmap.Mode = (int)D_Mode.NewMap;
             newmap.CellSize = Math.Min(mapping.MapWidth, mapping.MapHeight);
             newmap.X = mapping.MapWidth;
             newmap.Y = mapping.MapHeight;

@@ -13,9 +13,9 @@ namespace Mapic
     {
         public int ChoiceMode;
         private const int NUM_CHAR = 26;
-        private const int AREA = 1;
-        private const int TRAP = 2;
-        private const int CHAR_ICON = 3;
+        public const int AREA = 1;
+        public const int TRAP = 2;
+        public const int CHAR_ICON = 3;
         /// <summary>
         /// Holds the preselected value on entry and the clicked button's Item on exit; it stays
         /// unchanged if the dialog closes without a click.
@@ -106,7 +106,7 @@ namespace Mapic
                     btn_tmp.BackColor = Color.White;
                     btn_tmp.FlatStyle = FlatStyle.Flat;
                     btn_tmp.Item = (byte)(i != 0 ? i + 16 : 0);
-                    btn_tmp.BackgroundImage = (Image)this.Icons[i];
+                    btn_tmp.BackgroundImage = this.Icons[i];
                     btn_tmp.Click += new EventHandler(btn_Click);
                     this.Controls.Add(btn_tmp);
                 }

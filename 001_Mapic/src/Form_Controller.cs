@@ -13,18 +13,18 @@ namespace Mapic
 	{
 		private System.ComponentModel.IContainer components;
 
-		private System. Windows.Forms. Button upButton, leftButton, rightButton, downButton;
-		private System. Windows.Forms. GroupBox axisGroup;
-		private System. Windows.Forms. NumericUpDown axisX;
-		private System. Windows.Forms. Label label1;
-		private System. Windows.Forms. Label label2;
-		private System. Windows.Forms. NumericUpDown axisY;
-		private System. Windows.Forms. GroupBox directionGroup;
-		private System. Windows.Forms. ComboBox directionBox;
-		private System. Windows.Forms. CheckBox directionCheck;
-		private System. Windows.Forms. Button endButton, undoButton, doorButton, oneWayButton, oneWayDoorButton, areaButton, btnArea, btnTrap, trapButton, textButton;
-		private System. Windows.Forms. Label label3, label4, label5;
-		private System. Windows.Forms. Button btnText;
+		private System.Windows.Forms.Button upButton, leftButton, rightButton, downButton;
+		private System.Windows.Forms.GroupBox axisGroup;
+		private System.Windows.Forms.NumericUpDown axisX;
+		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.NumericUpDown axisY;
+		private System.Windows.Forms.GroupBox directionGroup;
+		private System.Windows.Forms.ComboBox directionBox;
+		private System.Windows.Forms.CheckBox directionCheck;
+		private System.Windows.Forms.Button endButton, undoButton, doorButton, oneWayButton, oneWayDoorButton, areaButton, btnArea, btnTrap, trapButton, textButton;
+		private System.Windows.Forms.Label label3, label4, label5;
+		private System.Windows.Forms.Button btnText;
 
 		/// <summary>
 		/// 使用する迷路のデータ
@@ -1005,7 +1005,7 @@ namespace Mapic
 				{
 					map.Wall[oldX, oldY] ^= (byte)(16 << moving.Direction);
 				}
-				if((map.Wall[moving.X, moving.Y] & (byte)(16 << ((moving.Direction + 2) % 4))) == (16 << ((moving.Direction + 2) % 4)))
+				if((map.Wall[moving.X, moving.Y] & (16 << ((moving.Direction + 2) % 4))) == (16 << ((moving.Direction + 2) % 4)))
 				{
 					map.Wall[moving.X, moving.Y] ^= (byte)(16 << ((moving.Direction + 2) % 4));
 				}
@@ -1017,7 +1017,7 @@ namespace Mapic
 				{
 					map.Wall[oldX, oldY] ^= (byte)(16 << moving.Direction);
 				}
-				if((map.Wall[moving.X, moving.Y] & (byte)(1 << ((moving.Direction + 2) % 4))) == (1 << ((moving.Direction + 2) % 4)))
+				if((map.Wall[moving.X, moving.Y] & (1 << ((moving.Direction + 2) % 4))) == (1 << ((moving.Direction + 2) % 4)))
 				{
 					map.Wall[moving.X, moving.Y] ^= (byte)(1 << ((moving.Direction + 2) % 4));
 				}
@@ -1347,12 +1347,12 @@ namespace Mapic
 				map.Wall[moveX, moveY] ^= (byte)(1 << ((moving.Direction + 2) % 4));
 			}
 			// 一方ドアの削除
-			if((map.Wall[moveX, moveY] & (byte)(16 << ((moving.Direction + 2) % 4))) == (16 << ((moving.Direction + 2) % 4)))
+			if((map.Wall[moveX, moveY] & (16 << ((moving.Direction + 2) % 4))) == (16 << ((moving.Direction + 2) % 4)))
 			{
 				map.Wall[moveX, moveY] ^= (byte)(16 << ((moving.Direction + 2) % 4));
 			}
 			// 逆方向設定の初期化
-			if((map.Wall[faceX, faceY] & (byte)(1 << (moving.Direction))) == (1 << moving.Direction))
+			if((map.Wall[faceX, faceY] & (1 << (moving.Direction))) == (1 << moving.Direction))
 			{
 				map.Wall[faceX, faceY] ^= (byte)(1 << moving.Direction);
 			}
@@ -1405,17 +1405,17 @@ namespace Mapic
 				break;
 			}
 			// 一方ドアの削除
-			if((map.Wall[moveX, moveY] & (byte)(16 << ((moving.Direction + 2) % 4))) == (16 << ((moving.Direction + 2) % 4)))
+			if((map.Wall[moveX, moveY] & (16 << ((moving.Direction + 2) % 4))) == (16 << ((moving.Direction + 2) % 4)))
 			{
 				map.Wall[moveX, moveY] ^= (byte)(16 << ((moving.Direction + 2) % 4));
 			}
 			// 一方通行の削除
-			if((map.Wall[moveX, moveY] & (byte)(1 << ((moving.Direction + 2) % 4))) == (1 << ((moving.Direction + 2) % 4)))
+			if((map.Wall[moveX, moveY] & (1 << ((moving.Direction + 2) % 4))) == (1 << ((moving.Direction + 2) % 4)))
 			{
 				map.Wall[moveX, moveY] ^= (byte)(1 << ((moving.Direction + 2) % 4));
 			}
 			// 逆方向設定の初期化
-			if((map.Wall[faceX, faceY] & (byte)(1 << (moving.Direction))) == (1 << moving.Direction))
+			if((map.Wall[faceX, faceY] & (1 << (moving.Direction))) == (1 << moving.Direction))
 			{
 				map.Wall[faceX, faceY] ^= (byte)(1 << moving.Direction);
 			}
@@ -1424,7 +1424,7 @@ namespace Mapic
 				map.Wall[faceX, faceY] ^= (byte)(16 << moving.Direction);
 			}
 			// 一方通行の設置
-			map.Wall[moveX, moveY] = (byte)(map.Wall[moveX, moveY] | (byte)(1 << ((moving.Direction + 2) % 4)));
+			map.Wall[moveX, moveY] = (byte)(map.Wall[moveX, moveY] | (1 << ((moving.Direction + 2) % 4)));
 			moving.OneWayFlag = true;
 			pushMovingStack(moving);
 			draw();
@@ -1467,17 +1467,17 @@ namespace Mapic
 				break;
 			}
 			// 一方通行の削除
-			if((map.Wall[moveX, moveY] & (byte)(1 << ((moving.Direction + 2) % 4))) == (1 << ((moving.Direction + 2) % 4)))
+			if((map.Wall[moveX, moveY] & (1 << ((moving.Direction + 2) % 4))) == (1 << ((moving.Direction + 2) % 4)))
 			{
 				map.Wall[moveX, moveY] ^= (byte)(1 << ((moving.Direction + 2) % 4));
 			}
 			// 一方ドアの削除
-			if((map.Wall[moveX, moveY] & (byte)(16 << ((moving.Direction + 2) % 4))) == (16 << ((moving.Direction + 2) % 4)))
+			if((map.Wall[moveX, moveY] & (16 << ((moving.Direction + 2) % 4))) == (16 << ((moving.Direction + 2) % 4)))
 			{
 				map.Wall[moveX, moveY] ^= (byte)(16 << ((moving.Direction + 2) % 4));
 			}
 			// 逆方向設定の初期化
-			if((map.Wall[faceX, faceY] & (byte)(1 << (moving.Direction))) == (1 << moving.Direction))
+			if((map.Wall[faceX, faceY] & (1 << (moving.Direction))) == (1 << moving.Direction))
 			{
 				map.Wall[faceX, faceY] ^= (byte)(1 << moving.Direction);
 			}
@@ -1487,7 +1487,7 @@ namespace Mapic
 			}
 			// ドアの設置
 			map.Wall[faceX, faceY]  = (byte)(map.Wall[faceX, faceY] | (16 << moving.Direction));
-			map.Wall[moveX, moveY] = (byte)(map.Wall[moveX, moveY] | (byte)(1 << ((moving.Direction + 2) % 4)));
+			map.Wall[moveX, moveY] = (byte)(map.Wall[moveX, moveY] | (1 << ((moving.Direction + 2) % 4)));
 			moving.OneWayFlag = true;
 			pushMovingStack(moving);
 			draw();
@@ -1577,8 +1577,8 @@ namespace Mapic
 		{
 			using(Form_ChoiceDialog choice = new Form_ChoiceDialog())
 			{
-				choice.ChoiceMode  = 1;// : =1エリア
-				choice.Icons = (IconList)areaIcon;
+				choice.ChoiceMode  = Form_ChoiceDialog.AREA;// : =1エリア
+				choice.Icons = areaIcon;
 				choice.ChoiceItem  = areaDrawType;
 				choice.StartPosition = FormStartPosition.CenterParent;
 				choice.MapFontType = mapFontType;
@@ -1590,7 +1590,7 @@ namespace Mapic
 				}
 				// The old image is disposed before replacement. The image from the icon list is
 				// then owned by the button.
-				btnArea.BackgroundImage = (Image)areaIcon[areaDrawType];
+				btnArea.BackgroundImage = areaIcon[areaDrawType];
 				choice.Dispose();
 			}
 		}
@@ -1602,8 +1602,8 @@ namespace Mapic
 		{
 			using(Form_ChoiceDialog choice = new Form_ChoiceDialog())
 			{
-				choice.ChoiceMode  = 2;// : =2アイテム
-				choice.Icons = (IconList)trapIcon;
+				choice.ChoiceMode  = Form_ChoiceDialog.TRAP;// : =2アイテム
+				choice.Icons = trapIcon;
 				choice.ChoiceItem  = trapDrawType;
 				choice.StartPosition = FormStartPosition.CenterParent;
 				choice.MapFontType = mapFontType;
@@ -1615,7 +1615,7 @@ namespace Mapic
 				}
 				// Trap values are offset by 16 from their index in trapIcon. For example, type 17
 				// shows trapIcon[1].
-				btnTrap.BackgroundImage = (Image)trapIcon[trapDrawType - 16];
+				btnTrap.BackgroundImage = trapIcon[trapDrawType - 16];
 				choice.Dispose();
 			}
 		}
@@ -1627,7 +1627,7 @@ namespace Mapic
 		{
 			using(Form_ChoiceDialog choice = new Form_ChoiceDialog())
 			{
-				choice.ChoiceMode  = 3;// : テキスト
+				choice.ChoiceMode  = Form_ChoiceDialog.CHAR_ICON;// : テキスト
 				choice.ChoiceItem  = textDrawType;
 				choice.StartPosition = FormStartPosition.CenterParent;
 				choice.MapFontType = mapFontType;

@@ -88,8 +88,8 @@ namespace Mapic
                 // Example: width 10 and height 8 give 10 × 8 × 3 + 2 = 242 bytes for MapData, and
                 // the rest is the memo. Input shorter than that throws in Array.Copy and ends as
                 // false.
-                int width = (int)data[0];
-                int height = (int)data[1];
+                int width = data[0];
+                int height = data[1];
                 int datalen = width * height * 3 + 2;
 
                 byte[] data2 = new byte[datalen];

@@ -724,8 +724,7 @@ namespace Mapic
                             {
                                 try
                                 {
-                                    string url2="http://yfrog.com/user/home";
-                                    System.Diagnostics.Process.Start(url2);
+                                    System.Diagnostics.Process.Start("http://yfrog.com/user/home");
                                 }
                                 catch
                                 {

@@ -135,10 +135,9 @@ namespace Mapic
             // 0x100 and 0x104 are WM_KEYDOWN and WM_SYSKEYDOWN. Arrow keys are handled here
             // because they would otherwise go to focus navigation and never reach KeyDown.
             if( msg.Msg == 0x100 || msg.Msg == 0x104) {
-                Keys tmp_keyCode = (keyData & Keys.KeyCode);
-                switch (tmp_keyCode) {
+                switch (keyData & Keys.KeyCode) {
                     case Keys.Down:
-                        if ((int)(Keys.Shift & keyData) == (int)Keys.Shift) {
+                        if ((Keys.Shift & keyData) == Keys.Shift) {
                             view.MoveMap(2, this.ignoreWallFlag);
                         }
                         else {
@@ -149,7 +148,7 @@ namespace Mapic
                         view.MoveForward(ignoreWallFlag);
                         break;
                     case Keys.Right:
-                        if ((int)(Keys.Shift & keyData) == (int)Keys.Shift) {
+                        if ((Keys.Shift & keyData) == Keys.Shift) {
                             view.MoveMap(1, this.ignoreWallFlag);
                         }
                         else {
@@ -157,7 +156,7 @@ namespace Mapic
                         }
                         break;
                     case Keys.Left:
-                        if ((int)(Keys.Shift & keyData) == (int)Keys.Shift) {
+                        if ((Keys.Shift & keyData) == Keys.Shift) {
                             view.MoveMap(3, this.ignoreWallFlag);
                         }
                         else {

@@ -21,28 +21,28 @@ namespace MapicLib {
             get { return seed; }
         }
 
-        uint[] mt = new uint[624]; /* the array for the state vector  */
+        uint[] mt = new uint[N]; /* the array for the state vector  */
         int mti = N + 1; /* mti==N+1 means mt[N] is not initialized */
 
         /// <summary>
         /// 既定値で初期化
         /// </summary>
         public MT() {
-            mt = new uint[624];
+            mt = new uint[N];
             init(5489);
         }
         /// <summary>
         /// iで初期化
         /// </summary>
         public MT(uint seed) {
-            mt = new uint[624];
+            mt = new uint[N];
             init(seed);
         }
         /// <summary>
         /// iで初期化
         /// </summary>
         public MT(uint[] init_key) {
-            mt = new uint[624];
+            mt = new uint[N];
             init(19650218);
             int i = 1;
             int j = 0;

@@ -151,8 +151,7 @@ namespace MapicLib {
         /// <returns></returns>
         public string[] GetMention() {
             try {
-                string url = MENTION;
-                HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
+                HttpWebRequest req = (HttpWebRequest)WebRequest.Create(MENTION);
                 req.Method = "GET";
 
                 req.Credentials = nc;
